@@ -1,0 +1,48 @@
+using UnityEngine;
+
+public class clueLogics : MonoBehaviour
+{
+    public gameLogics mainGameLogics;
+    public InterakceBehaviour myParent;
+
+    public Transform spawnCluepoint;
+
+    public GameObject t;
+
+    private void Awake()
+    {
+        mainGameLogics = GameObject.Find("gameManager").GetComponent<gameLogics>();
+    }
+    public void spawnClue()
+    {
+        // At most one clue exists until deleteClue runs.
+        if(t == null)
+        {
+            foreach (InterakceBehaviour g in mainGameLogics.orderOfModules)
+            {
+                // Picks the module right after myParent in the order; the last module finds none
+                // and spawns nothing.
+                if (mainGameLogics.orderOfModules.IndexOf(g) - 1 == mainGameLogics.orderOfModules.IndexOf(myParent))
+                {
+                    Debug.Log("instantiate");
+                    // The clue is a copy of the next module's myClues, parented to this module.
+                    t = Instantiate(g.myClues, spawnCluepoint.transform.position, spawnCluepoint.transform.rotation, myParent.transform);
+                    t.SetActive(true);
+                }
+
+
+
+            }
+        }
+        
+    }
+
+    public void deleteClue()
+    {
+        if(t != null)
+        {
+            Destroy(t);
+            t = null;
+        }
+    }
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class diode : MonoBehaviour
+{
+   public GameObject myLight;
+}

@@ -1,0 +1,19 @@
+using UnityEngine;
+
+public class pointScript : MonoBehaviour
+{
+    public bool fullPoint;
+    // Start is called once before the first execution of Update after the MonoBehaviour is created
+    void Start()
+    {
+
+    }
+
+
+
+    // Update is called once per frame
+    void Update()
+    {
+
+    }
+}
