@@ -1,0 +1,31 @@
+using UnityEngine;
+using Xunit;
+
+public class menuTests : play
+{
+    [Fact]
+    public void playPieceOntoTheBoxLoadsTheGame()
+    {
+        Assert.Contains("moduleSlotIn", drag(named("play").position, named("point1").position));
+        Assert.NotNull(GameObject.Find("shopModule"));
+        Assert.Null(GameObject.Find("play"));
+    }
+
+    [Fact]
+    public void quitPieceOntoTheBoxQuits()
+    {
+        drag(named("quit").position, named("point2").position);
+        Assert.True(engine.quitRequested);
+        Assert.Null(GameObject.Find("shopModule"));
+    }
+
+    [Fact]
+    public void dropAwayFromTheBoxOnlySounds()
+    {
+        string output = drag(named("play").position, new Vector3(-5, 0, 0));
+        Assert.Contains("audio: moduleSlot pitch", output);
+        Assert.DoesNotContain("moduleSlotIn", output);
+        Assert.False(engine.quitRequested);
+        Assert.NotNull(GameObject.Find("box"));
+    }
+}
