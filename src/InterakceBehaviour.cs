@@ -155,11 +155,13 @@ public class InterakceBehaviour : MonoBehaviour
         }
         else
         {
-            // When returning, the module is parented to its point's grandparent.
+            // When returning, the module is parented to its point's grandparent and takes its
+            // point, freed at the drag's start, again.
             if(returnPoint.parent != null)
                 this.transform.SetParent(returnPoint.parent.parent);
             this.transform.position = returnPoint.position;
             this.transform.rotation = returnPoint.rotation;
+            returnPoint.GetComponent<pointScript>().fullPoint = true;
         }
         
     }

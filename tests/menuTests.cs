@@ -28,4 +28,27 @@ public class menuTests : play
         Assert.False(engine.quitRequested);
         Assert.NotNull(GameObject.Find("box"));
     }
+
+    [Fact]
+    public void pressRaisesOnInteractionOnlyWhenEnabledAndReleaseOnCancel()
+    {
+        Transform piece = named("play");
+        Assert.Contains("modulePick", run(at(piece.position), "press"));
+        Assert.Contains("moduleSlot", run("release"));
+        piece.GetComponent<interactable>().enabled = false;
+        Assert.DoesNotContain("modulePick", run("press"));
+    }
+
+    [Fact]
+    public void everySoundPlaysThroughTheMenusManager()
+    {
+        audioManager menus = audioManager.instance;
+        toShop();
+        Assert.Same(menus, find<audioManager>());
+        Assert.Single(engine.objects, o => o.GetComponent<audioManager>() != null);
+        foreach (sound s in menus.sounds)
+        {
+            Assert.Equal("audio: " + s.nane + " pitch 1.00", printed(() => menus.playSound(s.nane)).Trim());
+        }
+    }
 }
