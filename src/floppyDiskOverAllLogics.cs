@@ -68,8 +68,8 @@ public class floppyDiskOverAllLogics : MonoBehaviour
         if (num == 3)
         {
             FindObjectOfType<audioManager>().playSound("synthWin");
-            win.detect(myParent);
             clueSpawn.spawnClue();
+            win.detect(myParent);
         }
     }
 }

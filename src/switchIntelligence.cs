@@ -25,10 +25,14 @@ public class switchIntelligence : MonoBehaviour
         // clickable one and the previous one is disabled.
         if (timer >= coolDown)
         {
+            // After the last switch the chain starts again from the first.
+            if (currentSwitch == mySwitches.Count - 1)
+            {
+                currentSwitch = -1;
+            }
+
             foreach (switchLogics sw in mySwitches)
             {
-                // Because currentSwitch is never changed here, the same switch is picked each
-                // cycle.
                 if (mySwitches.IndexOf(sw) - 1 == currentSwitch)
                 {
                     if (curSwitch != null)
@@ -43,6 +47,7 @@ public class switchIntelligence : MonoBehaviour
                 }
             }
 
+            currentSwitch = mySwitches.IndexOf(curSwitch);
             timer = 0;
         }
     }

@@ -44,6 +44,11 @@ public abstract class play
     protected static T find<T>() where T : UnityEngine.Object => UnityEngine.Object.FindObjectOfType<T>();
     protected static Transform named(string name) => GameObject.Find(name).transform;
 
+    protected static T[] inChildren<T>(Transform t) where T : Component
+    {
+        return Enumerable.Range(0, t.childCount).SelectMany(i => inChildren<T>(t.GetChild(i))).Prepend(t.GetComponent<T>()).Where(c => c != null).ToArray();
+    }
+
     /// <summary>
     /// Drags "play" onto the menu's box, which loads SampleScene.
     /// </summary>
@@ -57,7 +62,7 @@ public abstract class play
     {
         shopManager shop = find<shopManager>();
         GameObject offer;
-        while ((offer = shop.shopModules.Find(m => m.name.StartsWith(kind))) == null)
+        for (int i = 0; (offer = shop.shopModules.Find(m => m.name.StartsWith(kind))) == null && i < 20; i++)
         {
             click(named("shopButton").position);
         }
@@ -89,7 +94,7 @@ public abstract class play
         string output = click(m.transform.position) + run(at(m.mySolveComponents[0].transform.position));
         foreach (char digit in code)
         {
-            while (cycle.currentDiode != digit - '0')
+            for (int i = 0; cycle.currentDiode != digit - '0' && i < 50; i++)
             {
                 run("wait 0.1");
             }
@@ -109,5 +114,14 @@ public abstract class play
         string output = click(m.transform.position);
         output += run(at(key.position), "press", FormattableString.Invariant($"wait {seconds}"), "release");
         return output + click(m.mySolveComponents[2].transform.position);
+    }
+
+    protected static string solve(InterakceBehaviour m)
+    {
+        if (m.GetComponent<cassetteModule>() != null)
+            return tune(m, m.GetComponent<cassetteModule>().Targetpitch);
+        if (m.GetComponent<positionLockIn>() != null)
+            return enterCode(m, m.GetComponent<positionLockIn>().solution);
+        return solveFloppy(m);
     }
 }
