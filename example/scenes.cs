@@ -28,7 +28,6 @@ static class scenes
             new Vector3(-3.5f, -1.5f, -1), new Vector3(0, -1.5f, -1), new Vector3(3.5f, -1.5f, -1));
         box.positionInGame = make("boxInGame", null, 0, 1, 0).transform;
         box.mainLogics = logics;
-        box.playerMap = game.input;
         for (int i = 3; i < 6; i++)
         {
             box.bodyNaStěnách[i].localRotation = Quaternion.Euler(0, 0, 180);
@@ -135,7 +134,6 @@ static class scenes
         {
             GameObject o = clickable("switch" + (i + 1), chain.transform, 1.5f * i - 1.5f, 0, -1, 1);
             switchLogics s = o.AddComponent<switchLogics>();
-            s.myPosInChain = i;
             s.onIndicator = hidden("on", o.transform, 0, 0.6f, 0);
             s.cueIndicator = hidden("cue", o.transform, 0, -0.6f, 0);
             on(o.AddComponent<interactable>().onInteraction, s, "switchOn");

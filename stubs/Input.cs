@@ -13,7 +13,7 @@ namespace UnityEngine.InputSystem
 
         public InputActionMap AddActionMap(string name)
         {
-            InputActionMap map = new InputActionMap(name);
+            InputActionMap map = new InputActionMap();
             maps.Add(map);
             return map;
         }
@@ -53,13 +53,6 @@ namespace UnityEngine.InputSystem
     public class InputActionMap
     {
         internal readonly List<InputAction> actions = new List<InputAction>();
-
-        public InputActionMap(string name)
-        {
-            this.name = name;
-        }
-
-        public string name { get; }
 
         public InputAction AddAction(string name, string binding)
         {

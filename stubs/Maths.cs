@@ -38,7 +38,6 @@ namespace UnityEngine
         }
 
         internal N.Vector3 n => new N.Vector3(x, y, z);
-        public static Vector3 zero => new Vector3(0, 0, 0);
         public static Vector3 one => new Vector3(1, 1, 1);
         public static Vector3 up => new Vector3(0, 1, 0);
         public static Vector3 right => new Vector3(1, 0, 0);

@@ -173,8 +173,7 @@ namespace UnityEngine
 
     public enum Space
     {
-        World,
-        Self
+        World
     }
 
     /// <summary>
@@ -218,10 +217,12 @@ namespace UnityEngine
             rotation = r;
         }
 
+        /// <summary>
+        /// Turns about a world axis.
+        /// </summary>
         public void Rotate(Vector3 axis, float angle, Space relativeTo)
         {
-            Quaternion turn = Quaternion.AngleAxis(angle, axis);
-            rotation = relativeTo == Space.World ? turn * rotation : rotation * turn;
+            rotation = Quaternion.AngleAxis(angle, axis) * rotation;
         }
     }
 }

@@ -135,9 +135,9 @@ namespace UnityEngine
             {
                 wake(c);
             }
-            foreach (Transform child in deep ? o.transform.children.ToList() : new List<Transform>())
+            foreach (Transform child in o.transform.children.ToList())
             {
-                if (child.gameObject.activeSelf)
+                if (deep && child.gameObject.activeSelf)
                 {
                     wake(child.gameObject, true);
                 }
