@@ -38,7 +38,7 @@ static class scenes
 
         GameObject shopModule = clickable("shopModule", null, 0, -5, -1, 2.4f);
         shopModuleInteraction first = shopModule.AddComponent<shopModuleInteraction>();
-        first.inst = make("inst", shopModule.transform, 0, 0, -0.5f).transform;
+        first.inst = make("inst", shopModule.transform, 0.8f, 0.8f, -0.5f).transform;
         first.camPoint = hidden("camPoint", shopModule.transform, 0, 0, -5);
         on(shopModule.AddComponent<interactable>().onInteraction, first, "focus");
         inputs.shopModule = first;

@@ -55,7 +55,7 @@ public class gameTests : play
         Assert.All(m.mySolveComponents, part => Assert.False(part.enabled));
         Assert.Equal(gameState.inGame, logics.gameStateFunction());
         shopModuleInteraction first = find<shopModuleInteraction>();
-        click(first.transform.position + new Vector3(0.9f, 0.9f, 0));
+        click(first.transform.position);
         Assert.True(first.camPoint.activeSelf);
         click(new Vector3(12, 8, 0));
         Assert.False(first.camPoint.activeSelf);
