@@ -8,6 +8,7 @@ using UnityEngine.InputSystem;
 public static class game
 {
     const string leftButton = "<Mouse>/leftButton", rightButton = "<Mouse>/rightButton";
+    const string pointer = "<Mouse>/position", motion = "<Mouse>/delta";
     public static InputActionAsset input;
 
     public static void start()
@@ -16,9 +17,9 @@ public static class game
         input = new InputActionAsset();
         InputActionMap map = input.AddActionMap("player");
         map.AddAction("interaction", leftButton);
-        map.AddAction("mousePosition", "<Mouse>/position");
+        map.AddAction("mousePosition", pointer);
         map.AddAction("rightClick", rightButton);
-        map.AddAction("mouseLook", "<Mouse>/delta");
+        map.AddAction("mouseLook", motion);
         engine.scenes["mainMenu"] = scenes.mainMenu;
         engine.scenes["SampleScene"] = scenes.sampleScene;
         engine.scenes["endGameScene"] = scenes.endGameScene;
@@ -34,15 +35,15 @@ public static class game
         int frames = 1;
         switch (word.Length == 0 ? "" : word[0])
         {
-            case "move": input.setValue("<Mouse>/position", vector(word)); break;
+            case "move": input.setValue(pointer, vector(word)); break;
             case "press": input.press(leftButton); break;
             case "release": input.release(leftButton); break;
             case "rpress": input.press(rightButton); break;
             case "rrelease": input.release(rightButton); break;
             case "look":
-                input.setValue("<Mouse>/delta", vector(word));
+                input.setValue(motion, vector(word));
                 engine.frame();
-                input.setValue("<Mouse>/delta", Vector2.zero);
+                input.setValue(motion, Vector2.zero);
                 return;
             case "wait": frames = (int)Math.Round(number(word[1]) * 60); break;
             case "show": show(); break;

@@ -86,7 +86,11 @@ static class scenes
 
     static GameObject clickable(string name, Transform parent, float x, float y, float z, float size)
     {
-        GameObject o = make(name, parent, x, y, z);
+        return collider(make(name, parent, x, y, z), size);
+    }
+
+    static GameObject collider(GameObject o, float size)
+    {
         o.AddComponent<BoxCollider>().size = new Vector3(size, size, 0.2f);
         return o;
     }
@@ -219,8 +223,7 @@ static class scenes
         tape.myAudioEmiter.clip = new AudioClip { name = "cassette" };
         tape.myClue = m.myClues.AddComponent<AudioSource>();
         tape.myClue.clip = new AudioClip { name = "clueTape" };
-        m.myClues.AddComponent<BoxCollider>().size = new Vector3(0.5f, 0.5f, 0.2f);
-        on(m.myClues.AddComponent<interactable>().onInteraction, tape.myClue, "Play");
+        on(collider(m.myClues, 0.5f).AddComponent<interactable>().onInteraction, tape.myClue, "Play");
         tape.clueLog = m.GetComponent<clueLogics>();
         tape.winDetection = m.GetComponent<detectWin>();
         interactable up = part(m, "up", -0.8f, 0.6f), down = part(m, "down", -0.8f, -0.6f);
