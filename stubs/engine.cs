@@ -22,6 +22,7 @@ namespace UnityEngine
         internal static List<GameObject> built;
         internal static string pendingScene;
         static readonly List<Coroutine> coroutines = new List<Coroutine>();
+        static readonly Dictionary<(Type, string), MethodInfo> messages = new Dictionary<(Type, string), MethodInfo>();
         static int frameCount;
 
         public static void reset()
@@ -177,11 +178,16 @@ namespace UnityEngine
         }
 
         /// <summary>
-        /// Calls a message found by name whatever its access; an exception is printed and play goes on.
+        /// Calls a message found by name whatever its access, looked up once per type; an
+        /// exception is printed and play goes on.
         /// </summary>
         static void send(Component c, string message)
         {
-            MethodInfo m = c.GetType().GetMethod(message, all & ~BindingFlags.DeclaredOnly, null, Type.EmptyTypes, null);
+            (Type, string) key = (c.GetType(), message);
+            if (!messages.TryGetValue(key, out MethodInfo m))
+            {
+                messages[key] = m = key.Item1.GetMethod(message, all & ~BindingFlags.DeclaredOnly, null, Type.EmptyTypes, null);
+            }
             if (m != null)
             {
                 guard(() =>
