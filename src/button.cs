@@ -7,6 +7,7 @@ public class button : MonoBehaviour
     public InputActionAsset actionMap;
     InputAction interaction;
     InputAction mousePosition;
+    System.Action<InputAction.CallbackContext> onInteraction;
     public boxLogic gameBox;
     public UnityEvent callShop;
     public Camera cam;
@@ -43,9 +44,15 @@ public class button : MonoBehaviour
         mousePosition = actionMap.FindAction("mousePosition");
 
 
-        // Subscribed once in Awake and never removed, so every performed "interaction" calls
-        // detectClick.
-        interaction.performed += press => { detectClick(); };
+        // Subscribed once in Awake and removed in OnDestroy, so every performed "interaction" calls
+        // detectClick while the button exists.
+        onInteraction = press => { detectClick(); };
+        interaction.performed += onInteraction;
+    }
+
+    private void OnDestroy()
+    {
+        interaction.performed -= onInteraction;
     }
 
     public void detectClick()

@@ -67,13 +67,12 @@ public class cassetteModule : MonoBehaviour
 
         
         EditingPitch = true;
+        // The wind-up sound starts once per hold, so it is not restarted on every frame.
+        FindObjectOfType<audioManager>().playSound("casetteWindUp");
         // Runs until stopEdit or until the pitch leaves 0.5..3; it can end slightly past a bound,
         // and the next StartEditingPitch clamps it back.
         while (EditingPitch && enteredPitch >= 0.5f && enteredPitch <= 3f)
         {
-
-            FindObjectOfType<audioManager>().playSound("casetteWindUp");
-
             // The change is pitchSpeed per second, independent of frame rate.
             enteredPitch += pitchSpeed * t * Time.deltaTime;
         

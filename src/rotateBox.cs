@@ -66,6 +66,17 @@ public class rotateBox : MonoBehaviour
         mouseLook = action.FindAction("mouseLook");
     }
 
+    private void OnDestroy()
+    {
+        // The asset outlives this object, so the handlers attached in Awake are removed here.
+        if (RightClickPress != null)
+        {
+            RightClickPress.started -= OnRightClick;
+            RightClickPress.performed -= OnRightClick;
+            RightClickPress.canceled -= OnRightClick;
+        }
+    }
+
 
     /// <summary>
     /// Started and performed both enable rotation; only canceled, on release, stops it.
