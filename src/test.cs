@@ -5,12 +5,12 @@ using UnityEngine;
 /// </summary>
 public class test : MonoBehaviour
 {
-    public float fghdfkjah;
+    public float logValue;
     private string sjhkfkjh;
     void Start()
     {
-        Debug.Log(fghdfkjah);
-        garsavo(fghdfkjah);
+        Debug.Log(logValue);
+        logWithSuffix(logValue);
     }
 
     void Update()
@@ -18,8 +18,8 @@ public class test : MonoBehaviour
         
     }
 
-    public void garsavo(float jj)
+    public void logWithSuffix(float value)
     {
-        Debug.Log(jj + "AD");
+        Debug.Log(value + "AD");
     }
 }
