@@ -244,7 +244,7 @@ static class scenes
         cycle.switchTimer = 1;
         positionLockIn code = m.gameObject.AddComponent<positionLockIn>();
         cycle.positionLockIn = code;
-        code.myInst = m.GetComponent<clueLogics>();
+        code.clueLog = m.GetComponent<clueLogics>();
         code.win = m.GetComponent<detectWin>();
         code.myModule = m;
         on(m.stuffToReset, code, "rebootModule");

@@ -7,7 +7,7 @@ public class clueLogics : MonoBehaviour
 
     public Transform spawnCluepoint;
 
-    public GameObject t;
+    public GameObject clue;
 
     private void Awake()
     {
@@ -16,7 +16,7 @@ public class clueLogics : MonoBehaviour
     public void spawnClue()
     {
         // At most one clue exists until deleteClue runs.
-        if(t == null)
+        if(clue == null)
         {
             foreach (InterakceBehaviour g in mainGameLogics.orderOfModules)
             {
@@ -26,8 +26,8 @@ public class clueLogics : MonoBehaviour
                 {
                     Debug.Log("instantiate");
                     // The clue is a copy of the next module's myClues, parented to this module.
-                    t = Instantiate(g.myClues, spawnCluepoint.transform.position, spawnCluepoint.transform.rotation, myParent.transform);
-                    t.SetActive(true);
+                    clue = Instantiate(g.myClues, spawnCluepoint.transform.position, spawnCluepoint.transform.rotation, myParent.transform);
+                    clue.SetActive(true);
                 }
 
 
@@ -39,10 +39,10 @@ public class clueLogics : MonoBehaviour
 
     public void deleteClue()
     {
-        if(t != null)
+        if(clue != null)
         {
-            Destroy(t);
-            t = null;
+            Destroy(clue);
+            clue = null;
         }
     }
 }

@@ -16,7 +16,7 @@ public class positionLockIn : MonoBehaviour
     public string enteredSolution; //naše kombinace
     public Transform inst;
     public int numberOfEntered;
-    public clueLogics myInst;
+    public clueLogics clueLog;
     public detectWin win;
     public InterakceBehaviour myModule;
     public void newCode()
@@ -96,7 +96,7 @@ public class positionLockIn : MonoBehaviour
                 // Each slot is expected to hold one child, or GetChild(0) throws.
                 Destroy(t.GetChild(0).GameObject());
             }
-            myInst.spawnClue();
+            clueLog.spawnClue();
             win.detect(myModule);
 
             FindObjectOfType<audioManager>().playSound("synthWin");

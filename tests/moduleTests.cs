@@ -107,14 +107,14 @@ public class moduleTests : play
         Assert.NotNull(last.GetComponent<floppyDiskOverAllLogics>());
         int rounds = logics.numberOfLoops;
         solve(first);
-        GameObject clue = first.GetComponent<clueLogics>().t;
+        GameObject clue = first.GetComponent<clueLogics>().clue;
         Assert.Same(first.transform, clue.transform.parent);
         Assert.Equal(inChildren<Transform>(last.myClues.transform).Skip(1).Select(t => t.name), inChildren<Transform>(clue.transform).Skip(1).Select(t => t.name));
         Assert.Equal(rounds, logics.numberOfLoops);
         // The order rebuilt at the round's end then puts the last module first.
         UnityEngine.Random.InitState(0);
         solve(last);
-        Assert.Null(last.GetComponent<clueLogics>().t);
+        Assert.Null(last.GetComponent<clueLogics>().clue);
         Assert.Equal(rounds + 1, logics.numberOfLoops);
         buy("cassette", 4);
         Assert.True(clue == null);
