@@ -26,7 +26,7 @@ public class clueLogics : MonoBehaviour
                 {
                     Debug.Log("instantiate");
                     // The clue is a copy of the next module's myClues, parented to this module.
-                    clue = Instantiate(g.myClues, spawnCluepoint.transform.position, spawnCluepoint.transform.rotation, myParent.transform);
+                    clue = Instantiate(g.myClues, spawnCluepoint.position, spawnCluepoint.rotation, myParent.transform);
                     clue.SetActive(true);
                 }
 

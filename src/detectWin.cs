@@ -27,7 +27,7 @@ public class detectWin : MonoBehaviour
             foreach(InterakceBehaviour g in gameLogics.orderOfModules)
             {
                     g.setStuffFalse();
-                g.smoothTransition.gameObject.SetActive(false);
+                g.smoothTransition.SetActive(false);
             }
 
             // Leaves the module view and returns to the shop before the next order is built.

@@ -84,7 +84,7 @@ public class inputManager : MonoBehaviour
             {
                 g.setStuffFalse();
 
-                g.smoothTransition.gameObject.SetActive(false);
+                g.smoothTransition.SetActive(false);
                 Debug.Log("turnOff");
             }
             gameLogics.inModule = false;

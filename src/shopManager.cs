@@ -18,9 +18,9 @@ public class shopManager : MonoBehaviour
     /// </summary>
     public void destroyShop()
     {
-        foreach (GameObject gameObject in shopModules)
+        foreach (GameObject module in shopModules)
         {
-            Destroy(gameObject.gameObject);
+            Destroy(module);
         }
 
         shopModules.Clear();

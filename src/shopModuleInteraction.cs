@@ -32,7 +32,7 @@ public class shopModuleInteraction : MonoBehaviour
             Destroy(clue);            
         }
 
-        clue = Instantiate(mainGameLogics.orderOfModules.First().myClues, inst.transform.position,
+        clue = Instantiate(mainGameLogics.orderOfModules.First().myClues, inst.position,
             transform.rotation, transform);
         clue.SetActive(true);
     }
