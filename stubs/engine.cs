@@ -173,7 +173,7 @@ namespace UnityEngine
         {
             o.destroyed = true;
             objects.Remove(o);
-            o.components.Where(c => c.awoken && !c.destroyed).ToList().ForEach(c => send(c, "OnDestroy"));
+            o.components.Where(c => c.awoken).ToList().ForEach(c => send(c, "OnDestroy"));
             o.components.ForEach(c => c.destroyed = true);
             o.transform.children.ForEach(c => kill(c.gameObject));
         }
